@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+using ELDALIN.LogSharp.Common;
+using ELDALIN.LogSharp.Facade;
+
+namespace ELDALIN.LogSharp.Services
+{
+	/// <summary>
+	/// Manages the connections to the message sources/logs(#)
+	/// to be visualized.
+	/// </summary>
+	public class ConnectivityService : IConnectivityService
+	{
+		#region IConnectivityService implementation
+		public List<ILogCategory> CategoryList
+		{
+			get
+			{
+				return mCategoryList;
+			}
+		}
+
+		public ILogCategory CreateCategory(string pName)
+		{
+			return new LogCategory(pName);
+		}
+
+		public ILogSource CreateSource(string pPath)
+		{
+			return new LogSource(pPath);
+		}
+
+		public ILogSession CreateSession(string pPath)
+		{
+			if (pPath == null)
+				throw new ArgumentNullException("pPath");
+			var sessionInfoPath = GetSessionInfoPath(pPath);
+			bool isLocked = Helper.IsFileLocked(sessionInfoPath);
+			ILogSession session;
+			if (isLocked)
+				session = new OnlineLogSession(sessionInfoPath);
+			else
+				session = new LogSession(sessionInfoPath);
+			return session;
+		}
+
+		public string GetSessionInfoPath(string pPath)
+		{
+			if (Directory.Exists(pPath))
+				pPath = Path.Combine(pPath, Consts.SessionInfoFileName);
+			if (!File.Exists(pPath))
+				throw new ArgumentException("Specified log file does not exist: " + pPath);
+			/// Get extension
+			string ext = Path.GetExtension(pPath);
+			if (ext.ToUpper() != "." + Consts.LogFileExtension.ToUpper())
+				throw new ArgumentException("Specified file is not a log# file");
+			/// Load the "SessionInfo.log#" file
+			string folder = Path.GetDirectoryName(pPath);
+			var sessionInfoPath = Path.Combine(folder, Consts.SessionInfoFileName);
+			if (!File.Exists(sessionInfoPath))
+				throw new ArgumentException("Session info file does not exist: " + sessionInfoPath);
+			return sessionInfoPath;
+		}
+
+		public void LoadSettingsFrom(string pPath)
+		{
+			var container = AppFacade.Host.XSerializationService.Load(pPath);
+			CategoryList.Clear();
+			container.ReadListInto("CategoryList", CategoryList, typeof(LogCategory));
+		}
+
+		public void SaveSettingsTo(string pPath)
+		{
+			/// Ensure folder is created
+			var folder = Path.GetDirectoryName(pPath);
+			if (!Directory.Exists(folder))
+				Directory.CreateDirectory(folder);
+			/// Save the settings file
+			var container = AppFacade.Host.XSerializationService.Create("Connectivity");
+			container.WriteList("CategoryList", CategoryList, false);
+			container.Save(pPath);
+		}
+		#endregion IConnectivityService implementation
+		#region private fields
+		private readonly List<ILogCategory> mCategoryList = new List<ILogCategory>();
+		#endregion private fields
+	}
+}

@@ -1,0 +1,11 @@
+namespace ELDALIN.LogSharp.UI.Controls
+{
+	public enum FilterType
+	{
+		Time,
+		Severity,
+		Message,
+		ReportedBy,
+		ThreadId
+	}
+}

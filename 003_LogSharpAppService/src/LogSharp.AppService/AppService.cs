@@ -96,6 +96,7 @@ namespace ELDALIN.LogSharp.Services
 
 		public void Init()
 		{
+			Directory.CreateDirectory(GetStoragePath());
 		}
 	}
 }

@@ -30,6 +30,14 @@ namespace ELDALIN.LogSharp.Common
         void SaveSettingsTo(string toPath);
         ILogSession CreateSession(string pLogFilePath);
         string GetSessionInfoPath(string pPath);
+        void LoadSettings();
+        void SaveSettings();
+        ILogCategory AddLogCategory(string pName);
+        bool IsCategoryExists(string pName);
+        ILogSource AddSourceToCategory(string pPath, ILogCategory pCategory);
+        void RemoveCategory(ILogCategory pCategory);
+        void RemoveProgramFromCategory(ILogCategory pCategory, ILogSource pSource);
+        void DeleteSessionPermanent(ILogCategory pCategory, ILogSource pSource, ILogSession pSession);
     }
 
     public interface IInputXSerializationElement

@@ -82,9 +82,67 @@ namespace ELDALIN.LogSharp.Services
 			container.WriteList("CategoryList", CategoryList, false);
 			container.Save(pPath);
 		}
+
+		public void LoadSettings()
+		{
+			string path = getFavoritesPath();
+			if (File.Exists(path))
+				LoadSettingsFrom(path);
+		}
+
+		public void SaveSettings()
+		{
+			SaveSettingsTo(getFavoritesPath());
+		}
+
+		public ILogCategory AddLogCategory(string pName)
+		{
+			ILogCategory category = CreateCategory(pName);
+			CategoryList.Add(category);
+			SaveSettings();
+			return category;
+		}
+
+		public bool IsCategoryExists(string pName)
+		{
+			return CategoryList.Exists(pCategory => pCategory.Name == pName);
+		}
+
+		public ILogSource AddSourceToCategory(string pPath, ILogCategory pCategory)
+		{
+			ILogSource source = CreateSource(pPath);
+			pCategory.ProgramList.Add(source);
+			SaveSettings();
+			return source;
+		}
+
+		public void RemoveCategory(ILogCategory pCategory)
+		{
+			CategoryList.Remove(pCategory);
+			SaveSettings();
+		}
+
+		public void RemoveProgramFromCategory(ILogCategory pCategory, ILogSource pSource)
+		{
+			pCategory.ProgramList.Remove(pSource);
+			SaveSettings();
+		}
+
+		public void DeleteSessionPermanent(ILogCategory pCategory, ILogSource pSource, ILogSession pSession)
+		{
+			if (pSession.IsLoaded)
+				pSession.Unload();
+			pSession.Delete();
+		}
 		#endregion IConnectivityService implementation
 		#region private fields
 		private readonly List<ILogCategory> mCategoryList = new List<ILogCategory>();
 		#endregion private fields
+		#region private methods
+		private string getFavoritesPath()
+		{
+			return AppFacade.Host.AppService.GetStorageFilePath(Consts.FavoritesSettingsFileName);
+		}
+		#endregion private methods
 	}
 }

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Alrirel.Framework.Common.Types;
+using Softicate.Framework.Common.Types;
 using ELDALIN.LogSharp.Common;
 using ELDALIN.LogSharp.Common.UI;
 using ELDALIN.LogSharp.Facade;
@@ -132,14 +132,6 @@ namespace ELDALIN.LogSharp.UI
             logGridUserControl1.ChangeAutoScrollMode += logGridUserControl1_ChangeAutoScrollMode;
             pageSummaryUserControl1.VisibleSummeryRowsCountChanged += pageSummaryUserControl1_VisibleSummeryRowsCountChanged;
 
-            string[] args = Environment.GetCommandLineArgs();
-
-            if (args.Length > 1)
-            {
-                string sessionDir = args[1];
-                openSession(sessionDir);
-            }
-
             ResumeLayout(true);
 
             SetLastWindowProperties();
@@ -150,6 +142,14 @@ namespace ELDALIN.LogSharp.UI
             Opacity = 100;
 
             LoadSessionCommand.LoadSessionExecuted += LoadSessionCommand_LoadSessionExecuted;
+
+            string[] args = Environment.GetCommandLineArgs();
+
+            if (args.Length > 1)
+            {
+                string sessionDir = args[1];
+                openSession(sessionDir);
+            }
         }
 
         private void LoadSessionCommand_LoadSessionExecuted(ILogCategory p_logCategory, ILogSource pLogSource, ILogSession p_logSession)

@@ -1,14 +1,10 @@
 using System;
 
-using Softicate.Framework.Common;
 using Softicate.Framework.Common.Services.Win32;
 using System.Windows.Forms;
 using ELDALIN.LogSharp.Facade;
 using ELDALIN.LogSharp.Common;
 using ELDALIN.LogSharp.Common.UI;
-using Softicate.Framework.Common.FileNameParsers;
-using Softicate.Framework.Common.Files;
-using Janus.Data.Designer.Model;
 using Janus.Windows.GridEX;
 using DevComponents.DotNetBar;
 using Softicate.Framework.Common.Services;

@@ -29,6 +29,8 @@ namespace ELDALIN.LogSharp.Starter
                 IParsingService mParsingService = new Services.ParsingService();
                 IConnectivityService mConnectivityService = new Services.ConnectivityService();
 
+                mAppService.Init();
+
                 // Register some serialization types
                 mXSerializationService.AddKnownAssembly(typeof(Services.ConnectivityService).Assembly);
 

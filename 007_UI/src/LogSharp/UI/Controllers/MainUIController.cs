@@ -9,7 +9,6 @@ using ELDALIN.LogSharp.UI.Forms;
 using ELDALIN.LogSharp.UI.Controls;
 using ELDALIN.LogSharp.Common;
 using System.Data;
-using ELDALIN.LogSharp.Perssitense;
 
 
 

@@ -1,0 +1,8 @@
+namespace ELDALIN.LogSharp.Common.UI
+{
+    public enum BorderStyleEx
+    {
+        Flat,
+        FixedSingle
+    }
+}

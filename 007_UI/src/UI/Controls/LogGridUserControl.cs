@@ -103,7 +103,7 @@ namespace ELDALIN.LogSharp.UI.Controls
             if (dataGridView.Rows.Count == 0)
                 return;
             isSelectionMovedByControl = true;
-            dataGridView.CurrentCell = dataGridView.Rows[dataGridView.Rows.Count - 1].Cells[Constant.DataTableLogGridColumns.Message.ToString()];
+            dataGridView.CurrentCell = dataGridView.Rows[dataGridView.Rows.Count - 1].Cells[Constant.DataTableLogGridColumns.Index.ToString()];
             isSelectionMovedByControl = false;
         }
 

@@ -11,6 +11,7 @@ namespace ELDALIN.LogSharp.UI.Controls
     public class PageSummaryUserControl : UserControl
     {
         private bool isUserSelection = true;
+        private DataRow selectedPageRow;
         private DataGridView dataGridView;
 
         public PageSummaryUserControl()
@@ -106,11 +107,11 @@ namespace ELDALIN.LogSharp.UI.Controls
 
         private void dataGridView_SelectionChanged(object sender, EventArgs e)
         {
-            if (isUserSelection && dataGridView.CurrentRow != null && SelectedLogPageRowChanged != null)
-            {
-                DataRowView rowView = (DataRowView)dataGridView.CurrentRow.DataBoundItem;
-                SelectedLogPageRowChanged(this, new EventArgs<DataRow>(rowView.Row));
-            }
+            if (dataGridView.CurrentRow == null || ((DataRowView)dataGridView.CurrentRow.DataBoundItem).Row == selectedPageRow)
+                return;
+            selectedPageRow = ((DataRowView)dataGridView.CurrentRow.DataBoundItem).Row;
+            if (isUserSelection && SelectedLogPageRowChanged != null)
+                SelectedLogPageRowChanged(this, new EventArgs<DataRow>(selectedPageRow));
         }
 
         #endregion

@@ -69,6 +69,7 @@ namespace ELDALIN.LogSharp.UI.Controls {
         }
         public void AddItem(CustomListItemEx item) {
             DataRow row = listItemsDataTable.NewRow();
+            row[0] = item.Icon ?? ItemsIcon;
             row[1] = item;
             row[2] = item.GetHashCode();
             listItemsDataTable.Rows.Add(row);
@@ -193,6 +194,7 @@ namespace ELDALIN.LogSharp.UI.Controls {
             }
         }
         internal void Clear() {
+            dataGridView.CurrentCell = null;
             listItemsDataTable.Rows.Clear();
         }
         private void onItemEdited(CustomListItemEx selectedItem, string afterEditValue) {

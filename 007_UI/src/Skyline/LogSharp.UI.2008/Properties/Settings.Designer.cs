@@ -43,58 +43,43 @@ namespace ELDALIN.LogSharp.UI.Properties {
             }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("255, 225, 155")]
         public global::System.Drawing.Color CaptionBeginColor {
             get {
                 return ((global::System.Drawing.Color)(this["CaptionBeginColor"]));
             }
-            set {
-                this["CaptionBeginColor"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("255, 165, 78")]
         public global::System.Drawing.Color CaptionEndColor {
             get {
                 return ((global::System.Drawing.Color)(this["CaptionEndColor"]));
             }
-            set {
-                this["CaptionEndColor"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("219, 229, 255")]
         public global::System.Drawing.Color PanelStartColor {
             get {
                 return ((global::System.Drawing.Color)(this["PanelStartColor"]));
             }
-            set {
-                this["PanelStartColor"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("219, 229, 255")]
         public global::System.Drawing.Color PanelEndColor {
             get {
                 return ((global::System.Drawing.Color)(this["PanelEndColor"]));
             }
-            set {
-                this["PanelEndColor"] = value;
-            }
         }
         
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("85, 85, 85")]
         public global::System.Drawing.Color BorderLineColor {
             get {
                 return ((global::System.Drawing.Color)(this["BorderLineColor"]));
-            }
-            set {
-                this["BorderLineColor"] = value;
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,9 +7,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ELDALIN.LogSharp.Common;
-using ELDALIN.LogSharp.Common.UI;
 using ELDALIN.LogSharp.Common.UI.Controls;
-using ELDALIN.LogSharp.Services;
 using ELDALIN.LogSharp.UI;
 using ELDALIN.LogSharp.UI.Commands;
 using ELDALIN.LogSharp.UI.Controllers;

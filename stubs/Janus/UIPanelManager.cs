@@ -133,7 +133,7 @@ namespace Janus.Windows.UI.Dock
                 Panels[i].Dock = i == 0 ? DockStyle.Fill : tileDock;
                 Controls.Add(Panels[i]);
             }
-            sizeTiles();
+            SizeTiles();
         }
 
         /// <summary>
@@ -141,32 +141,31 @@ namespace Janus.Windows.UI.Dock
         /// </summary>
         internal void TakeTileSizes()
         {
-            int others = 0;
-            for (int i = 1; i < Panels.Count; i++)
-            {
-                Panels[i].TileSize = isVertical ? Panels[i].Width : Panels[i].Height;
-                others += Panels[i].TileSize;
-            }
-            if (Panels.Count > 0)
-                Panels[0].TileSize = (isVertical ? Width : Height) - others;
+            foreach (UIPanelBase panel in Panels)
+                panel.TileSize = isVertical ? panel.Width : panel.Height;
         }
 
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
-            sizeTiles();
+            SizeTiles();
         }
 
-        private void sizeTiles()
+        internal void SizeTiles()
         {
             bool isEqual = Panels.Exists(pPanel => pPanel.TileSize <= 0);
             int total = 0;
             foreach (UIPanelBase panel in Panels)
                 total += isEqual ? 1 : panel.TileSize;
             int extent = isVertical ? Width : Height;
+            foreach (Control control in Controls)
+            {
+                if (control is Splitter)
+                    extent -= isVertical ? control.Width : control.Height;
+            }
             for (int i = 1; i < Panels.Count; i++)
             {
-                int size = extent * (isEqual ? 1 : Panels[i].TileSize) / total;
+                int size = (int)Math.Round((double)extent * (isEqual ? 1 : Panels[i].TileSize) / total);
                 if (isVertical)
                     Panels[i].Width = size;
                 else
@@ -254,7 +253,8 @@ namespace Janus.Windows.UI.Dock
         }
 
         /// <summary>
-        /// Gives the panels the sizes that SaveLayoutFile wrote.
+        /// Gives the panels the sizes that SaveLayoutFile wrote, and keeps those as their shares of their
+        /// groups: a group may be of another size now, and the panel that fills it has taken what is left.
         /// </summary>
         public void LoadLayoutFile(Stream pStream)
         {
@@ -262,13 +262,16 @@ namespace Janus.Windows.UI.Dock
             foreach (XElement element in layout.Elements("Panel"))
             {
                 UIPanelBase panel = findPanel((Guid)element.Attribute("Id"));
-                if (panel != null)
-                    panel.Size = new Size((int)element.Attribute("Width"), (int)element.Attribute("Height"));
+                if (panel == null)
+                    continue;
+                panel.Size = new Size((int)element.Attribute("Width"), (int)element.Attribute("Height"));
+                UIPanelGroup group = panel.Parent as UIPanelGroup;
+                panel.TileSize = (int)element.Attribute(group != null && group.GroupStyle == PanelGroupStyle.VerticalTiles ? "Width" : "Height");
             }
             foreach (UIPanelBase panel in allPanels(Panels))
             {
                 if (panel is UIPanelGroup)
-                    ((UIPanelGroup)panel).TakeTileSizes();
+                    ((UIPanelGroup)panel).SizeTiles();
             }
         }
 

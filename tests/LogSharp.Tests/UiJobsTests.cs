@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -204,19 +205,28 @@ namespace LogSharp.Tests
         }
 
         [Fact]
-        public void TheFavoritesControllerRenamesRemovesAndOpens()
+        public void FavoriteSourcesRenameRemoveAndOpenASelectedSessionOnDoubleClick()
         {
             IConnectivityService service = TestHost.Host.ConnectivityService;
             string sourceFolder = TestHost.NewFolder();
             TestHost.WriteSession(sourceFolder, Stamp, false, TestHost.Page(Start, 4, "Main"));
             ILogCategory category = service.AddLogCategory("Old name " + Guid.NewGuid());
-            ILogSource source = service.AddSourceToCategory(sourceFolder, category);
-            OpenSessionFormController controller = new OpenSessionFormController(OpenSessionForm.Instance);
-
+            service.AddSourceToCategory(sourceFolder, category);
+            OpenSessionForm dialog = OpenSessionForm.Instance;
+            OpenSessionFormController controller = new OpenSessionFormController(dialog);
             Assert.True(controller.RenameCategory(category.Name, "New name"));
-            controller.LoadSession(category, source, controller.GetLogSessionByDate(source, Start));
+
+            dialog.Show();
+            CustomListBoxUserControl categories = field<CustomListBoxUserControl>(dialog, "categoriesCustomListBox");
+            CustomListBoxUserControl sessions = field<CustomListBoxUserControl>(dialog, "sessionsCustomListBox");
+            pump(() => categories.Items.Count > 0);
+            click(categories, categories.Items.FindIndex(pItem => pItem.ToString() == "New name"), 1);
+            click(sessions, 0, 1);
+            click(sessions, 0, 1);
+            click(sessions, 0, 2);
+            dialog.Hide();
             Assert.Equal(4, visibleRows);
-            Assert.Same(category, UiService.Instance.MainUIController.CurrentSessionController.CurrentLogCategory);
+            Assert.Equal("New name", UiService.Instance.MainUIController.CurrentSessionController.CurrentLogCategory.Name);
             service.LoadSettings();
             ILogCategory renamed = service.CategoryList.Single(pCategory => pCategory.Name == "New name");
 
@@ -254,16 +264,25 @@ namespace LogSharp.Tests
         [Fact]
         public void TheLayoutComesBackAndTheLayoutButtonRestoresTheDefault()
         {
+            string layoutFile = TestHost.Host.AppService.GetStorageFilePath(Consts.LayoutSettingsFileName);
             UIPanel filters = field<UIPanel>(mainForm, "uiPanelFilter");
             filters.Width = 300;
             invoke(mainForm, "SaveLayout");
+            string saved = File.ReadAllText(layoutFile);
             filters.Width = 100;
 
+            // As at a start with a session: the status strip is hidden while the layout loads, then shown.
+            mainForm.StatusMainForm.Hide();
             invoke(mainForm, "loadLayout");
+            mainForm.StatusMainForm.Show();
             Assert.Equal(300, filters.Width);
+            invoke(mainForm, "SaveLayout");
+            Assert.Equal(saved, File.ReadAllText(layoutFile));
 
             field<ToolStripButton>(mainForm, "saveLayoutToolStripButton").PerformClick();
             Assert.Equal(238, filters.Width);
+            invoke(mainForm, "SaveLayout");
+            Assert.Equal(File.ReadAllText("DefaultLayout.xml"), File.ReadAllText(layoutFile));
         }
 
         [Fact]
@@ -294,6 +313,22 @@ namespace LogSharp.Tests
         {
             DataGridView pagesGrid = find<DataGridView>(mainForm.PageSummaryUserControl, "dataGridView");
             return Convert.ToInt32(((DataRowView)pagesGrid.CurrentRow.DataBoundItem)[Constant.DataTableSummeryGridColumns.PageIndex.ToString()]);
+        }
+
+        /// <summary>
+        /// Clicks or double-clicks a list's row as the window system does: the mouse goes to the visible control
+        /// under the pointer, which is the edit box once the grid has begun an edit there.
+        /// </summary>
+        private static void click(Control pList, int pRow, int pClicks)
+        {
+            DataGridView grid = find<DataGridView>(pList, "dataGridView");
+            Rectangle cell = grid.GetCellDisplayRectangle(1, pRow, false);
+            Point point = new Point(cell.X + 10, cell.Y + cell.Height / 2);
+            Control target = grid.Controls.Cast<Control>().FirstOrDefault(pControl => pControl.Visible && pControl.Bounds.Contains(point)) ?? grid;
+            MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, pClicks, point.X - target.Left, point.Y - target.Top, 0);
+            foreach (string handler in pClicks == 2 ? new[] { "OnMouseDown", "OnMouseDoubleClick", "OnMouseUp" } : new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { args });
+            Application.DoEvents();
         }
 
         private static T find<T>(Control pParent, string pName) where T : Control

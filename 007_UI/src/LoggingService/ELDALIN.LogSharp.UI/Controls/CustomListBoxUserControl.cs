@@ -118,6 +118,7 @@ namespace ELDALIN.LogSharp.UI.Controls {
                 return dataGridView.EditMode != DataGridViewEditMode.EditProgrammatically;
             }
             set {
+                this.dataGridView.ReadOnly = !value;
                 this.dataGridView.EditMode = value ?
                     DataGridViewEditMode.EditOnKeystrokeOrF2 :
                     DataGridViewEditMode.EditProgrammatically;

@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using ELDALIN.LogSharp.Common;
 using ELDALIN.LogSharp.Services;
+using ELDALIN.LogSharp.XSerializationService;
 using Xunit;
 
 namespace LogSharp.Tests
@@ -239,6 +240,12 @@ namespace LogSharp.Tests
                 Assert.Equal(source.Name, copiedSource.Name);
                 Assert.Equal(TimeSpan.FromSeconds(5), copiedSource.RefreshInterval);
             }
+
+            XSerializationElement element = new XSerializationElement("Root");
+            element.Write("Items", new List<object> { "First", null });
+            element.Write("Nothing", null, true);
+            Assert.Equal(new object[] { "First", null }, element.ReadList("Items").Cast<object>());
+            Assert.Null(element.Read<string>("Nothing"));
         }
 
         private static ConnectivityService newServiceWithoutFavorites()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -215,11 +216,16 @@ namespace LogSharp.Tests
             OpenSessionForm dialog = OpenSessionForm.Instance;
             OpenSessionFormController controller = new OpenSessionFormController(dialog);
             Assert.True(controller.RenameCategory(category.Name, "New name"));
+            List<ILogCategory> notSaved = new List<ILogCategory> { service.CreateCategory("Not saved") };
+            Assert.True(controller.IsDuplicateCategoryName(new List<ILogCategory>(), notSaved, "Not saved"));
+            Assert.False(controller.IsDuplicateCategoryName(new List<ILogCategory>(), notSaved, "Other name"));
 
             dialog.Show();
             CustomListBoxUserControl categories = field<CustomListBoxUserControl>(dialog, "categoriesCustomListBox");
             CustomListBoxUserControl sessions = field<CustomListBoxUserControl>(dialog, "sessionsCustomListBox");
             pump(() => categories.Items.Count > 0);
+            categories.SelectedItem = null;
+            Assert.Null(categories.SelectedItem);
             click(categories, categories.Items.FindIndex(pItem => pItem.ToString() == "New name"), 1);
             click(sessions, 0, 1);
             click(sessions, 0, 1);

@@ -106,16 +106,16 @@ namespace ELDALIN.LogSharp.Services
 
 		public override void Unload()
 		{
+			AutoResetEvent signal = new AutoResetEvent(false);
 			lock (mSyncObj)
 			{
 				base.Unload();
-				AutoResetEvent signal = new AutoResetEvent(false);
 				mRefreshTimer.Dispose(signal);
-				signal.WaitOne(TimeSpan.FromSeconds(5));
 				mOnlinePage.TakeOffline();
 				mOnlinePage.Unload();
 				mSessionInfoParser.Close();
 			}
+			signal.WaitOne(TimeSpan.FromSeconds(5));
 		}
 		#endregion IOnlineLogSession implementation
 		#region private fields
@@ -132,6 +132,8 @@ namespace ELDALIN.LogSharp.Services
 			bool hasNewPages;
 			lock (mSyncObj)
 			{
+				if (!IsLoaded)
+					return;
 				mSessionInfoParser.Read();
 				hasChanged = mOnlinePage.ReadOnline();
 				hasNewPages = (mSessionInfoParser.PageInfoList.Count > mPageList.Count);

@@ -39,6 +39,11 @@ namespace ELDALIN.LogSharp.UI.Controllers
             if (existCategory != null)
                 return true;
 
+            foreach (var categoryList in allCategorys)
+                foreach (var category in categoryList)
+                    if (category.Name == p_categoryName)
+                        return true;
+
             return false;
         }
 

@@ -136,7 +136,7 @@ namespace ELDALIN.LogSharp.UI.Controls {
             }
             set {
                 foreach (DataGridViewRow row in dataGridView.Rows) {
-                    if (row.Cells[1].Value.ToString() == value.ToString()) {
+                    if (value != null && row.Cells[1].Value.ToString() == value.ToString()) {
                         row.Selected = true;
                     } else {
                         row.Selected = false;

@@ -115,7 +115,7 @@ namespace ELDALIN.LogSharp.XSerializationService
 				}
 				pType = lResolvedType;
 			}
-			if (pType == null)
+			if (pType == null && lXElement.Attribute("Null") == null)
 			{
 				throw new ArgumentException("Type was not specified and not found in xml");
 			}
@@ -469,7 +469,7 @@ namespace ELDALIN.LogSharp.XSerializationService
 		private void write(string pKey, object pValue, bool pSpecifyType)
 		{
 			XElement lElement = new XElement(pKey);
-			if (pSpecifyType)
+			if (pSpecifyType && pValue != null)
 			{
 				lElement.Add(new XAttribute("Type", pValue.GetType().FullName));
 			}

@@ -40,9 +40,13 @@ namespace ELDALIN.LogSharp.UI.Controllers
                 return true;
 
             foreach (var categoryList in allCategorys)
+            {
                 foreach (var category in categoryList)
+                {
                     if (category.Name == p_categoryName)
                         return true;
+                }
+            }
 
             return false;
         }

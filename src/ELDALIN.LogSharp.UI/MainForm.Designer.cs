@@ -13,10 +13,10 @@ namespace ELDALIN.LogSharp.UI
         private Controls.FrontCoverUserControl frontCoverUserControl;
         private System.Windows.Forms.ToolStripButton tsbFavoritesIcon;
         private System.Windows.Forms.OpenFileDialog ofdSessionBrowser;
-        private System.Windows.Forms.ToolStripButton toolStripButton1;
+        private System.Windows.Forms.ToolStripButton tsbOpenSession;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.ToolStripButton tsbTopMost;
-        private System.Windows.Forms.ToolStripButton saveLayoutToolStripButton;
+        private System.Windows.Forms.ToolStripButton restoreDefaultLayoutToolStripButton;
         private DevComponents.DotNetBar.DockContainerItem dockContainerItem4;
         private DevComponents.DotNetBar.DockContainerItem dockContainerLogPageMessages;
         private DevComponents.DotNetBar.DockContainerItem dockContainerItem5;
@@ -65,14 +65,14 @@ namespace ELDALIN.LogSharp.UI
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
             this.tsMainMenu = new System.Windows.Forms.ToolStrip();
             this.tsbFavoritesIcon = new System.Windows.Forms.ToolStripButton();
-            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.tsbOpenSession = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.tsbTopMost = new System.Windows.Forms.ToolStripButton();
             this.toolStripDropDownButtonHelp = new System.Windows.Forms.ToolStripDropDownButton();
             this.goOnlineToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.aboutToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.saveLayoutToolStripButton = new System.Windows.Forms.ToolStripButton();
+            this.restoreDefaultLayoutToolStripButton = new System.Windows.Forms.ToolStripButton();
             this.dockContainerItem4 = new DevComponents.DotNetBar.DockContainerItem();
             this.dockContainerLogPageMessages = new DevComponents.DotNetBar.DockContainerItem();
             this.dockContainerItem1 = new DevComponents.DotNetBar.DockContainerItem();
@@ -135,11 +135,11 @@ namespace ELDALIN.LogSharp.UI
             this.tsMainMenu.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.tsMainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsbFavoritesIcon,
-            this.toolStripButton1,
+            this.tsbOpenSession,
             this.toolStripSeparator3,
             this.tsbTopMost,
             this.toolStripDropDownButtonHelp,
-            this.saveLayoutToolStripButton});
+            this.restoreDefaultLayoutToolStripButton});
             resources.ApplyResources(this.tsMainMenu, "tsMainMenu");
             this.tsMainMenu.Name = "tsMainMenu";
             this.tsMainMenu.Stretch = true;
@@ -152,13 +152,13 @@ namespace ELDALIN.LogSharp.UI
             this.tsbFavoritesIcon.Name = "tsbFavoritesIcon";
             this.tsbFavoritesIcon.Click += new System.EventHandler(this.toolStripOpenFavoriteApplication_Click);
             // 
-            // toolStripButton1
+            // tsbOpenSession
             // 
-            this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton1.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.OpenSession;
-            resources.ApplyResources(this.toolStripButton1, "toolStripButton1");
-            this.toolStripButton1.Name = "toolStripButton1";
-            this.toolStripButton1.Click += new System.EventHandler(this.tsbOpenSession_Click);
+            this.tsbOpenSession.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.tsbOpenSession.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.OpenSession;
+            resources.ApplyResources(this.tsbOpenSession, "tsbOpenSession");
+            this.tsbOpenSession.Name = "tsbOpenSession";
+            this.tsbOpenSession.Click += new System.EventHandler(this.tsbOpenSession_Click);
             // 
             // toolStripSeparator3
             // 
@@ -203,13 +203,13 @@ namespace ELDALIN.LogSharp.UI
             resources.ApplyResources(this.aboutToolStripMenuItem1, "aboutToolStripMenuItem1");
             this.aboutToolStripMenuItem1.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
-            // saveLayoutToolStripButton
+            // restoreDefaultLayoutToolStripButton
             // 
-            this.saveLayoutToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.saveLayoutToolStripButton.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.Layout;
-            resources.ApplyResources(this.saveLayoutToolStripButton, "saveLayoutToolStripButton");
-            this.saveLayoutToolStripButton.Name = "saveLayoutToolStripButton";
-            this.saveLayoutToolStripButton.Click += new System.EventHandler(this.restoreDefaultLayoutToolStripButton_Click);
+            this.restoreDefaultLayoutToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.restoreDefaultLayoutToolStripButton.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.Layout;
+            resources.ApplyResources(this.restoreDefaultLayoutToolStripButton, "restoreDefaultLayoutToolStripButton");
+            this.restoreDefaultLayoutToolStripButton.Name = "restoreDefaultLayoutToolStripButton";
+            this.restoreDefaultLayoutToolStripButton.Click += new System.EventHandler(this.restoreDefaultLayoutToolStripButton_Click);
             // 
             // dockContainerItem4
             // 

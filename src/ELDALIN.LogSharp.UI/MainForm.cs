@@ -208,10 +208,10 @@ namespace ELDALIN.LogSharp.UI
                 return;
             }
 
-            ILogSession uiSessionDataContainer;
+            ILogSession session;
             try
             {
-                uiSessionDataContainer = AppFacade.Host.ConnectivityService.CreateSession(sessionInfoFilePath);
+                session = AppFacade.Host.ConnectivityService.CreateSession(sessionInfoFilePath);
             }
             catch (Exception exception)
             {
@@ -221,9 +221,9 @@ namespace ELDALIN.LogSharp.UI
             }
 
             LoadSessionCommand logSharpCmd = new LoadSessionCommand();
-            logSharpCmd.Execute(uiSessionDataContainer);
+            logSharpCmd.Execute(session);
             
-            foreach (ILogPage logPage in uiSessionDataContainer.TakeSnapshot().PageList)
+            foreach (ILogPage logPage in session.TakeSnapshot().PageList)
             {
                 // this is the page to walk
                 if (String.Compare(logPage.PagePath, p_sessionDir, true) == 0)

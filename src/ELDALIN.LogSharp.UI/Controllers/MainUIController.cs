@@ -32,15 +32,15 @@ namespace ELDALIN.LogSharp.UI.Controllers
             KeyShortcutController
         }
         private Dictionary<UIControllerTypeEnum, ServiceBase> m_uiControllers;
-        private LoadCurrentSessionController mCurrentSessioncController;
+        private LoadCurrentSessionController mCurrentSessionController;
         private string loadedDescriptionName = string.Empty;
         #endregion
 
         public SessionTypeEnum SessionType { private set; get; }
         public LoadCurrentSessionController CurrentSessionController
         {
-            get { return mCurrentSessioncController; }
-            set { mCurrentSessioncController = value; }
+            get { return mCurrentSessionController; }
+            set { mCurrentSessionController = value; }
         }
 
 
@@ -74,7 +74,7 @@ namespace ELDALIN.LogSharp.UI.Controllers
             foreach (ServiceBase controller in m_uiControllers.Values)
                 controller.Stop();
             m_uiControllers.Clear();
-            unregisterEvens();
+            unregisterEvents();
         }
 
         #endregion
@@ -171,7 +171,7 @@ namespace ELDALIN.LogSharp.UI.Controllers
                 }
         }
 
-        private void unregisterEvens()
+        private void unregisterEvents()
         {
             UiService.Instance.MainForm.LogGridUserControl.SelectedLogMessageRowChanged -= onLogGridUserControl_SelectedLogMessageChanged;
             UiService.Instance.MainForm.PageSummaryUserControl.SelectedLogPageRowChanged -= onSummeryGridUserControl_SelectedPageChanged;
@@ -220,7 +220,7 @@ namespace ELDALIN.LogSharp.UI.Controllers
 
         private void onNextPageSelected(object sender, EventArgs<int> p_currentPage)
         {
-            int? nextPageIndex = mCurrentSessioncController.FindNextPage(p_currentPage.Value);
+            int? nextPageIndex = mCurrentSessionController.FindNextPage(p_currentPage.Value);
             if ( !nextPageIndex.HasValue || !UiService.Instance.MainUIController.CurrentSessionController.IsLogPageFileExist(nextPageIndex.Value))
             {
                 UiHelper.ShowUserError("Error while get the next page, the page is missing");
@@ -244,15 +244,15 @@ namespace ELDALIN.LogSharp.UI.Controllers
 
         private void onPrevPageSelected(object sender, EventArgs<int> p_currentPage)
         {
-            int? nextPageIndex = mCurrentSessioncController.FindPrevPage(p_currentPage.Value);
-            if ( !nextPageIndex.HasValue || !UiService.Instance.MainUIController.CurrentSessionController.IsLogPageFileExist(nextPageIndex.Value))
+            int? prevPageIndex = mCurrentSessionController.FindPrevPage(p_currentPage.Value);
+            if ( !prevPageIndex.HasValue || !UiService.Instance.MainUIController.CurrentSessionController.IsLogPageFileExist(prevPageIndex.Value))
             {
                 UiHelper.ShowUserError("Error while get the next page, the page is missing");
                 return;
             }
-            int idxNextPage = nextPageIndex.Value;
+            int idxPrevPage = prevPageIndex.Value;
             
-            ChangePage(idxNextPage);
+            ChangePage(idxPrevPage);
             if (UiService.Instance.MainUIController.CurrentSessionController.IsAutoScrollMode)
                 UiService.Instance.MainForm.LogGridUserControl.SetAutoScrollMode(false);
         }
@@ -271,7 +271,7 @@ namespace ELDALIN.LogSharp.UI.Controllers
             }
             else
             {
-                OnlineModePageChangedHandlerWhenAutoScrollModeIsOFF();
+                OnlineModePageChangedHandlerWhenAutoScrollModeIsOff();
                 log.Debug("OnPageChange: go to auto Scroll off");
             }
         }
@@ -286,7 +286,7 @@ namespace ELDALIN.LogSharp.UI.Controllers
             UiService.Instance.MainForm.PageSummaryUserControl.RefreshSummeryGridOnPageChanged(autoScroll);
         }
 
-        private void OnlineModePageChangedHandlerWhenAutoScrollModeIsOFF()
+        private void OnlineModePageChangedHandlerWhenAutoScrollModeIsOff()
         {
             lock (m_syncObj)
             {

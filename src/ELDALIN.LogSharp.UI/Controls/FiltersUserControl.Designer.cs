@@ -50,9 +50,9 @@ namespace ELDALIN.LogSharp.UI.Controls
             this.severityFlowLayoutPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.fatalSeverityCheckBox = new System.Windows.Forms.CheckBox();
             this.errorSeverityCheckBox = new System.Windows.Forms.CheckBox();
-            this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.checkBox2 = new System.Windows.Forms.CheckBox();
-            this.checkBox3 = new System.Windows.Forms.CheckBox();
+            this.warningSeverityCheckBox = new System.Windows.Forms.CheckBox();
+            this.infoSeverityCheckBox = new System.Windows.Forms.CheckBox();
+            this.debugSeverityCheckBox = new System.Windows.Forms.CheckBox();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.dateFilterPanel.SuspendLayout();
             this.threadIdPanel.SuspendLayout();
@@ -272,9 +272,9 @@ namespace ELDALIN.LogSharp.UI.Controls
             // 
             this.severityFlowLayoutPanel.Controls.Add(this.fatalSeverityCheckBox);
             this.severityFlowLayoutPanel.Controls.Add(this.errorSeverityCheckBox);
-            this.severityFlowLayoutPanel.Controls.Add(this.checkBox1);
-            this.severityFlowLayoutPanel.Controls.Add(this.checkBox2);
-            this.severityFlowLayoutPanel.Controls.Add(this.checkBox3);
+            this.severityFlowLayoutPanel.Controls.Add(this.warningSeverityCheckBox);
+            this.severityFlowLayoutPanel.Controls.Add(this.infoSeverityCheckBox);
+            this.severityFlowLayoutPanel.Controls.Add(this.debugSeverityCheckBox);
             this.severityFlowLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.severityFlowLayoutPanel.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.severityFlowLayoutPanel.Location = new System.Drawing.Point(0, 20);
@@ -282,7 +282,7 @@ namespace ELDALIN.LogSharp.UI.Controls
             this.severityFlowLayoutPanel.Padding = new System.Windows.Forms.Padding(20, 0, 0, 0);
             this.severityFlowLayoutPanel.Size = new System.Drawing.Size(218, 134);
             this.severityFlowLayoutPanel.TabIndex = 3;
-            this.severityFlowLayoutPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.flowLayoutPanel2_Paint);
+            this.severityFlowLayoutPanel.Paint += new System.Windows.Forms.PaintEventHandler(this.severityFlowLayoutPanel_Paint);
             // 
             // fatalSeverityCheckBox
             // 
@@ -314,50 +314,50 @@ namespace ELDALIN.LogSharp.UI.Controls
             this.errorSeverityCheckBox.UseVisualStyleBackColor = true;
             this.errorSeverityCheckBox.CheckedChanged += new System.EventHandler(this.severityCheckBox_CheckedChanged);
             // 
-            // checkBox1
+            // warningSeverityCheckBox
             // 
-            this.checkBox1.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.warning_16;
-            this.checkBox1.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.checkBox1.Location = new System.Drawing.Point(20, 52);
-            this.checkBox1.Margin = new System.Windows.Forms.Padding(0);
-            this.checkBox1.Name = "checkBox1";
-            this.checkBox1.Size = new System.Drawing.Size(100, 25);
-            this.checkBox1.TabIndex = 4;
-            this.checkBox1.Tag = "Warning";
-            this.checkBox1.Text = "Warning";
-            this.checkBox1.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.checkBox1.UseVisualStyleBackColor = true;
-            this.checkBox1.CheckedChanged += new System.EventHandler(this.severityCheckBox_CheckedChanged);
+            this.warningSeverityCheckBox.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.warning_16;
+            this.warningSeverityCheckBox.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.warningSeverityCheckBox.Location = new System.Drawing.Point(20, 52);
+            this.warningSeverityCheckBox.Margin = new System.Windows.Forms.Padding(0);
+            this.warningSeverityCheckBox.Name = "warningSeverityCheckBox";
+            this.warningSeverityCheckBox.Size = new System.Drawing.Size(100, 25);
+            this.warningSeverityCheckBox.TabIndex = 4;
+            this.warningSeverityCheckBox.Tag = "Warning";
+            this.warningSeverityCheckBox.Text = "Warning";
+            this.warningSeverityCheckBox.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.warningSeverityCheckBox.UseVisualStyleBackColor = true;
+            this.warningSeverityCheckBox.CheckedChanged += new System.EventHandler(this.severityCheckBox_CheckedChanged);
             // 
-            // checkBox2
+            // infoSeverityCheckBox
             // 
-            this.checkBox2.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.info2;
-            this.checkBox2.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.checkBox2.Location = new System.Drawing.Point(20, 77);
-            this.checkBox2.Margin = new System.Windows.Forms.Padding(0);
-            this.checkBox2.Name = "checkBox2";
-            this.checkBox2.Size = new System.Drawing.Size(100, 25);
-            this.checkBox2.TabIndex = 5;
-            this.checkBox2.Tag = "Info";
-            this.checkBox2.Text = "Info";
-            this.checkBox2.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.checkBox2.UseVisualStyleBackColor = true;
-            this.checkBox2.CheckedChanged += new System.EventHandler(this.severityCheckBox_CheckedChanged);
+            this.infoSeverityCheckBox.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.info2;
+            this.infoSeverityCheckBox.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.infoSeverityCheckBox.Location = new System.Drawing.Point(20, 77);
+            this.infoSeverityCheckBox.Margin = new System.Windows.Forms.Padding(0);
+            this.infoSeverityCheckBox.Name = "infoSeverityCheckBox";
+            this.infoSeverityCheckBox.Size = new System.Drawing.Size(100, 25);
+            this.infoSeverityCheckBox.TabIndex = 5;
+            this.infoSeverityCheckBox.Tag = "Info";
+            this.infoSeverityCheckBox.Text = "Info";
+            this.infoSeverityCheckBox.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.infoSeverityCheckBox.UseVisualStyleBackColor = true;
+            this.infoSeverityCheckBox.CheckedChanged += new System.EventHandler(this.severityCheckBox_CheckedChanged);
             // 
-            // checkBox3
+            // debugSeverityCheckBox
             // 
-            this.checkBox3.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.debug;
-            this.checkBox3.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.checkBox3.Location = new System.Drawing.Point(20, 102);
-            this.checkBox3.Margin = new System.Windows.Forms.Padding(0);
-            this.checkBox3.Name = "checkBox3";
-            this.checkBox3.Size = new System.Drawing.Size(100, 25);
-            this.checkBox3.TabIndex = 6;
-            this.checkBox3.Tag = "Debug";
-            this.checkBox3.Text = "Debug";
-            this.checkBox3.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.checkBox3.UseVisualStyleBackColor = true;
-            this.checkBox3.CheckedChanged += new System.EventHandler(this.severityCheckBox_CheckedChanged);
+            this.debugSeverityCheckBox.Image = global::ELDALIN.LogSharp.UI.Properties.Resources.debug;
+            this.debugSeverityCheckBox.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.debugSeverityCheckBox.Location = new System.Drawing.Point(20, 102);
+            this.debugSeverityCheckBox.Margin = new System.Windows.Forms.Padding(0);
+            this.debugSeverityCheckBox.Name = "debugSeverityCheckBox";
+            this.debugSeverityCheckBox.Size = new System.Drawing.Size(100, 25);
+            this.debugSeverityCheckBox.TabIndex = 6;
+            this.debugSeverityCheckBox.Tag = "Debug";
+            this.debugSeverityCheckBox.Text = "Debug";
+            this.debugSeverityCheckBox.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.debugSeverityCheckBox.UseVisualStyleBackColor = true;
+            this.debugSeverityCheckBox.CheckedChanged += new System.EventHandler(this.severityCheckBox_CheckedChanged);
             // 
             // toolTip
             // 
@@ -409,9 +409,9 @@ namespace ELDALIN.LogSharp.UI.Controls
         private System.Windows.Forms.CheckBox reportedByCheckBox;
         private System.Windows.Forms.FlowLayoutPanel severityFlowLayoutPanel;
         private System.Windows.Forms.CheckBox errorSeverityCheckBox;
-        private System.Windows.Forms.CheckBox checkBox1;
-        private System.Windows.Forms.CheckBox checkBox2;
-        private System.Windows.Forms.CheckBox checkBox3;
+        private System.Windows.Forms.CheckBox warningSeverityCheckBox;
+        private System.Windows.Forms.CheckBox infoSeverityCheckBox;
+        private System.Windows.Forms.CheckBox debugSeverityCheckBox;
         private System.Windows.Forms.ToolTip toolTip;
     }
 }

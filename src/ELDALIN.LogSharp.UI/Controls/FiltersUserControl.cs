@@ -53,7 +53,7 @@ namespace ELDALIN.LogSharp.UI.Controls
             }
         }
 
-        private void flowLayoutPanel2_Paint(object sender, PaintEventArgs e)
+        private void severityFlowLayoutPanel_Paint(object sender, PaintEventArgs e)
         {
 
         }

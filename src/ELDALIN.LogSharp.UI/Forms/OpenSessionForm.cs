@@ -435,7 +435,7 @@ namespace ELDALIN.LogSharp.UI.Forms {
 			this.components = new Container();
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(OpenSessionForm));
 			this.panelCategories = new Panel();
-			this.filtersPanel = new PanelExtended();
+			this.categoriesPanelExtended = new PanelExtended();
 			this.btnAddCategory = new Button();
 			this.BtnremoveCategoryButton = new Button();
 			this.panelProgramsFolder = new Panel();
@@ -456,7 +456,7 @@ namespace ELDALIN.LogSharp.UI.Forms {
 			this.sessionsCustomListBox = new CustomListBoxUserControl();
 			this.categoriesCustomListBox = new CustomListBoxUserControl();
 			this.panelCategories.SuspendLayout();
-			this.filtersPanel.SuspendLayout();
+			this.categoriesPanelExtended.SuspendLayout();
 			this.panelProgramsFolder.SuspendLayout();
 			this.appPanelExtended.SuspendLayout();
 			this.panelSessions.SuspendLayout();
@@ -466,49 +466,49 @@ namespace ELDALIN.LogSharp.UI.Forms {
 			//
 			// panelCategories
 			//
-			this.panelCategories.Controls.Add(this.filtersPanel);
+			this.panelCategories.Controls.Add(this.categoriesPanelExtended);
 			this.panelCategories.Dock = DockStyle.Left;
 			this.panelCategories.Location = new Point(0, 0);
 			this.panelCategories.Name = "panelCategories";
 			this.panelCategories.Size = new Size(210, 377);
 			this.panelCategories.TabIndex = 1;
 			//
-			// filtersPanel
+			// categoriesPanelExtended
 			//
-			this.filtersPanel.Border = true;
-			this.filtersPanel.BorderColor = Settings.Default.BorderLineColor;
-			this.filtersPanel.BorderWidth = 1;
-			this.filtersPanel.Caption = true;
-			this.filtersPanel.CaptionBeginColor = Settings.Default.CaptionBeginColor;
-			this.filtersPanel.CaptionEndColor = Settings.Default.CaptionEndColor;
-			this.filtersPanel.CaptionGradientDirection = LinearGradientMode.Vertical;
-			this.filtersPanel.CaptionHeight = 24;
-			this.filtersPanel.CaptionText = "Categories";
-			this.filtersPanel.CaptionTextAlignment = StringAlignment.Near;
-			this.filtersPanel.CaptionTextColor = Color.FromArgb(0, 0, 0);
-			this.filtersPanel.CollapseTo = CollapseType.Top;
-			this.filtersPanel.Controls.Add(this.btnAddCategory);
-			this.filtersPanel.Controls.Add(this.BtnremoveCategoryButton);
-			this.filtersPanel.Controls.Add(this.categoriesCustomListBox);
-			this.filtersPanel.DataBindings.Add(new Binding("CaptionBeginColor", Settings.Default, "CaptionBeginColor", true, DataSourceUpdateMode.OnPropertyChanged));
-			this.filtersPanel.DataBindings.Add(new Binding("CaptionEndColor", Settings.Default, "CaptionEndColor", true, DataSourceUpdateMode.OnPropertyChanged));
-			this.filtersPanel.DataBindings.Add(new Binding("GradientStart", Settings.Default, "PanelStartColor", true, DataSourceUpdateMode.OnPropertyChanged));
-			this.filtersPanel.DataBindings.Add(new Binding("GradientEnd", Settings.Default, "PanelEndColor", true, DataSourceUpdateMode.OnPropertyChanged));
-			this.filtersPanel.Dock = DockStyle.Fill;
-			this.filtersPanel.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(177)));
-			this.filtersPanel.GradientDirection = LinearGradientMode.Vertical;
-			this.filtersPanel.GradientEnd = Settings.Default.PanelEndColor;
-			this.filtersPanel.GradientStart = Settings.Default.PanelStartColor;
-			this.filtersPanel.IconVisible = false;
-			this.filtersPanel.IsCollapsed = false;
-			this.filtersPanel.Location = new Point(0, 0);
-			this.filtersPanel.Name = "filtersPanel";
-			this.filtersPanel.Padding = new Padding(1, 24, 1, 1);
-			this.filtersPanel.PanelIcon = null;
-			this.filtersPanel.Size = new Size(210, 377);
-			this.filtersPanel.Style = BorderStyleEx.Flat;
-			this.filtersPanel.TabIndex = 2;
-			this.filtersPanel.TextAntialias = true;
+			this.categoriesPanelExtended.Border = true;
+			this.categoriesPanelExtended.BorderColor = Settings.Default.BorderLineColor;
+			this.categoriesPanelExtended.BorderWidth = 1;
+			this.categoriesPanelExtended.Caption = true;
+			this.categoriesPanelExtended.CaptionBeginColor = Settings.Default.CaptionBeginColor;
+			this.categoriesPanelExtended.CaptionEndColor = Settings.Default.CaptionEndColor;
+			this.categoriesPanelExtended.CaptionGradientDirection = LinearGradientMode.Vertical;
+			this.categoriesPanelExtended.CaptionHeight = 24;
+			this.categoriesPanelExtended.CaptionText = "Categories";
+			this.categoriesPanelExtended.CaptionTextAlignment = StringAlignment.Near;
+			this.categoriesPanelExtended.CaptionTextColor = Color.FromArgb(0, 0, 0);
+			this.categoriesPanelExtended.CollapseTo = CollapseType.Top;
+			this.categoriesPanelExtended.Controls.Add(this.btnAddCategory);
+			this.categoriesPanelExtended.Controls.Add(this.BtnremoveCategoryButton);
+			this.categoriesPanelExtended.Controls.Add(this.categoriesCustomListBox);
+			this.categoriesPanelExtended.DataBindings.Add(new Binding("CaptionBeginColor", Settings.Default, "CaptionBeginColor", true, DataSourceUpdateMode.OnPropertyChanged));
+			this.categoriesPanelExtended.DataBindings.Add(new Binding("CaptionEndColor", Settings.Default, "CaptionEndColor", true, DataSourceUpdateMode.OnPropertyChanged));
+			this.categoriesPanelExtended.DataBindings.Add(new Binding("GradientStart", Settings.Default, "PanelStartColor", true, DataSourceUpdateMode.OnPropertyChanged));
+			this.categoriesPanelExtended.DataBindings.Add(new Binding("GradientEnd", Settings.Default, "PanelEndColor", true, DataSourceUpdateMode.OnPropertyChanged));
+			this.categoriesPanelExtended.Dock = DockStyle.Fill;
+			this.categoriesPanelExtended.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(177)));
+			this.categoriesPanelExtended.GradientDirection = LinearGradientMode.Vertical;
+			this.categoriesPanelExtended.GradientEnd = Settings.Default.PanelEndColor;
+			this.categoriesPanelExtended.GradientStart = Settings.Default.PanelStartColor;
+			this.categoriesPanelExtended.IconVisible = false;
+			this.categoriesPanelExtended.IsCollapsed = false;
+			this.categoriesPanelExtended.Location = new Point(0, 0);
+			this.categoriesPanelExtended.Name = "categoriesPanelExtended";
+			this.categoriesPanelExtended.Padding = new Padding(1, 24, 1, 1);
+			this.categoriesPanelExtended.PanelIcon = null;
+			this.categoriesPanelExtended.Size = new Size(210, 377);
+			this.categoriesPanelExtended.Style = BorderStyleEx.Flat;
+			this.categoriesPanelExtended.TabIndex = 2;
+			this.categoriesPanelExtended.TextAntialias = true;
 			//
 			// btnAddCategory
 			//
@@ -784,7 +784,7 @@ namespace ELDALIN.LogSharp.UI.Forms {
 			this.Closing += new CancelEventHandler(this.OpenSessionForm_Closing);
 			this.KeyUp += new KeyEventHandler(this.OpenSessionForm_KeyUp);
 			this.panelCategories.ResumeLayout(false);
-			this.filtersPanel.ResumeLayout(false);
+			this.categoriesPanelExtended.ResumeLayout(false);
 			this.panelProgramsFolder.ResumeLayout(false);
 			this.appPanelExtended.ResumeLayout(false);
 			this.panelSessions.ResumeLayout(false);
@@ -804,7 +804,7 @@ namespace ELDALIN.LogSharp.UI.Forms {
 		private Splitter splitterSessionProgram;
 		private Splitter splitterCategoriesContainer;
 		private OpenFileDialog ofdBrowseForLog;
-		private PanelExtended filtersPanel;
+		private PanelExtended categoriesPanelExtended;
 		private CustomListBoxUserControl categoriesCustomListBox;
 		private PanelExtended appPanelExtended;
 		private CustomListBoxUserControl appCustomListBox;

@@ -21,9 +21,9 @@ using Xunit;
 namespace LogSharp.Tests
 {
     /// <summary>
-    /// The jobs of the main window, through the UI as Program.Main joins it (the window is not shown).
+    /// What the main window and its dialogs do, through the UI as Program.Main joins it (the window is not shown).
     /// </summary>
-    public class UiJobsTests
+    public class UiTests
     {
         private const string Stamp = "2010-06-18 10-00-00,000";
         private static readonly DateTime Start = new DateTime(2010, 6, 18, 10, 0, 0);
@@ -31,7 +31,7 @@ namespace LogSharp.Tests
         private int visibleRows = -1;
         private int pageRows = -1;
 
-        public UiJobsTests()
+        public UiTests()
         {
             mainForm.LogGridUserControl.VisibleMessegesRowsCountChanged += (pSender, pArgs) => visibleRows = pArgs.Value;
             mainForm.PageSummaryUserControl.VisibleSummeryRowsCountChanged += (pSender, pArgs) => pageRows = pArgs.Value;
@@ -285,7 +285,7 @@ namespace LogSharp.Tests
             invoke(mainForm, "SaveLayout");
             Assert.Equal(saved, File.ReadAllText(layoutFile));
 
-            field<ToolStripButton>(mainForm, "saveLayoutToolStripButton").PerformClick();
+            field<ToolStripButton>(mainForm, "restoreDefaultLayoutToolStripButton").PerformClick();
             Assert.Equal(238, filters.Width);
             invoke(mainForm, "SaveLayout");
             Assert.Equal(File.ReadAllText("DefaultLayout.xml"), File.ReadAllText(layoutFile));

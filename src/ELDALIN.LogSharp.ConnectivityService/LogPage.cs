@@ -122,8 +122,7 @@ namespace ELDALIN.LogSharp.Services
         {
             get
             {
-                string path = Path.Combine(mSession.SessionPath, Index + "." + Consts.LogFileExtension);
-                return path;
+                return Path.Combine(mSession.SessionPath, Index + "." + Consts.LogFileExtension);
             }
         }
 

@@ -99,8 +99,7 @@ namespace ELDALIN.LogSharp.Services
 						pages.Add(onlinePageSnapshot);
 					}
 				}
-				var snapshot = new LogSessionSnapshot(this, pages);
-				return snapshot;
+				return new LogSessionSnapshot(this, pages);
 			}
 		}
 

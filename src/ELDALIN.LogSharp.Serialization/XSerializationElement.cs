@@ -132,29 +132,25 @@ namespace ELDALIN.LogSharp.XSerializationService
 			if (typeof(Enum).IsAssignableFrom(pType))
 			{
 				string lValueStr = lXElement.Value;
-				object lEnumValue = Enum.Parse(pType, lValueStr);
-				return lEnumValue;
+				return Enum.Parse(pType, lValueStr);
 			}
 
 			if (typeof(Type) == pType)
 			{
 				string lTypeName = lXElement.Value;
-				Type lValue = AppFacade.Host.XSerializationService.ResolveType(lTypeName);
-				return lValue;
+				return AppFacade.Host.XSerializationService.ResolveType(lTypeName);
 			}
 
 			if (typeof(IConvertible).IsAssignableFrom(pType))
 			{
 				string lValueStr = lXElement.Value;
-				object lValue = ((IConvertible)lValueStr).ToType(pType, null);
-				return lValue;
+				return ((IConvertible)lValueStr).ToType(pType, null);
 			}
 
 			if (typeof(TimeSpan) == pType)
 			{
 				string lValueStr = lXElement.Value;
-				TimeSpan lTimeSpanValue = TimeSpan.Parse(lValueStr);
-				return lTimeSpanValue;
+				return TimeSpan.Parse(lValueStr);
 			}
 
 			if (typeof(IXSerializable).IsAssignableFrom(pType))
@@ -190,8 +186,7 @@ namespace ELDALIN.LogSharp.XSerializationService
 				throw new ArgumentNullException("pKey");
 			}
 
-			object lValue = Read(pKey, typeof(T));
-			pValue = (T)lValue;
+			pValue = (T)Read(pKey, typeof(T));
 		}
 
 		public void ReadInto<T>(string pKey, T pValue) where T : class, IXSerializable
@@ -568,8 +563,7 @@ namespace ELDALIN.LogSharp.XSerializationService
 				return null;
 
 			var name = match.Groups["Name"].Captures[0].Value;
-			var pi = pFieldInfo.ReflectedType.GetProperty(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-			return pi;
+			return pFieldInfo.ReflectedType.GetProperty(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
 		}
 
 		private static readonly Regex sRegexAutoProperty = new Regex(@"\<(?<Name>.+)\>k__BackingField",

@@ -27,8 +27,7 @@ namespace ELDALIN.LogSharp.XSerializationService
 		{
 			XSerializationElement lXse = new XSerializationElement("Clone");
 			lXse.Write(KEY, pObj);
-			T lObjClone = (T) lXse.Read(KEY, pObj.GetType());
-			return lObjClone;
+			return (T) lXse.Read(KEY, pObj.GetType());
 		}
 
 		public IOutputXSerializationElement Create(string pName)

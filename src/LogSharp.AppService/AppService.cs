@@ -53,13 +53,11 @@ namespace ELDALIN.LogSharp.Services
 		}
 		public String GetStorageFilePath(String pFileName)
 		{
-			String _Path = GetStoragePath();
-			return Path.Combine(_Path, pFileName);
+			return Path.Combine(GetStoragePath(), pFileName);
 		}
 		public String GetStoragePath()
 		{
-			String _Path = String.Empty;
-			_Path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+			String _Path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 			_Path = Path.Combine(_Path, CompanyName);
 			_Path = Path.Combine(_Path, AppName);
 			return _Path;

@@ -24,7 +24,7 @@ namespace ELDALIN.LogSharp.UI.Controllers
 
         void Instance_KeyDown(object sender, KeyEventArgs e)
         {
-            switch ((e.KeyCode))
+            switch (e.KeyCode)
             {
                 default:
                     break;

@@ -117,7 +117,6 @@ namespace ELDALIN.LogSharp.UI.Controllers
             {
                 SessionType = SessionTypeEnum.OpenSessions;
                 loadedDescriptionName = string.Format(" Program: {0} , Session:  {1}", CurrentSessionController.CurrentLogSource.Name, CurrentSessionController.CurrentLogSession.DateStarted);
-                loadedDescriptionName = string.Format(" Program: {0} , Session:  {1}", CurrentSessionController.CurrentLogSource.Name, CurrentSessionController.CurrentLogSession.DateStarted);
                 updateApplicationName();
             }
         }
@@ -290,7 +289,6 @@ namespace ELDALIN.LogSharp.UI.Controllers
         {
             lock (m_syncObj)
             {
-                var lastPageIdx = UiService.Instance.MainUIController.CurrentSessionController.LastPageIndex;
                 log.Debug("OnPageChange: method OnlineModePageChangedHandlerWhenAutoScrollModeIsOff ");
                 log.Debug("OnPageChange: method OnlineModePageChangedHandlerWhenAutoScrollModeIsOff I don't watch the last page 1 step requires ");
                 bool autoScroll = false;

@@ -85,7 +85,6 @@ namespace ELDALIN.LogSharp.UI.Controllers
 
         public ILogSession GetLogSessionByDate(ILogSource pLogSourceSelected, DateTime p_dateStartedSelected)
         {
-            ILogSession session = null;
             var sessions = pLogSourceSelected.GetSessions();
             foreach (ILogSession _session in sessions)
             {
@@ -93,7 +92,7 @@ namespace ELDALIN.LogSharp.UI.Controllers
                     return _session;
             }
 
-            return session;
+            return null;
         }
 
         public void LoadSession(ILogCategory p_logCategory, ILogSource pLogSource, ILogSession p_logSession)

@@ -69,9 +69,9 @@ namespace ELDALIN.LogSharp.UI.Controls {
         }
         public void AddItem(CustomListItemEx item) {
             DataRow row = listItemsDataTable.NewRow();
-            row[0] = item.Icon ?? ItemsIcon;
-            row[1] = item;
-            row[2] = item.GetHashCode();
+            row[ColumnTypeEnum.IconColumn.ToString()] = item.Icon ?? ItemsIcon;
+            row[ColumnTypeEnum.ListItem1.ToString()] = item;
+            row[ColumnTypeEnum.Key.ToString()] = item.GetHashCode();
             listItemsDataTable.Rows.Add(row);
         }
         public void RemoveItem(CustomListItemEx item) {
@@ -100,7 +100,7 @@ namespace ELDALIN.LogSharp.UI.Controls {
             get {
                 List<CustomListItemEx> items = new List<CustomListItemEx>();
                 foreach (DataRow row in listItemsDataTable.Rows) {
-                    items.Add((CustomListItemEx)row[1]);
+                    items.Add((CustomListItemEx)row[ColumnTypeEnum.ListItem1.ToString()]);
                 }
                 return items;
             }

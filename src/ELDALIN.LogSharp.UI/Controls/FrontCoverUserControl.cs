@@ -50,7 +50,7 @@ namespace ELDALIN.LogSharp.UI.Controls
             // 
             // FrontCoverUserControl
             // 
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(219)))), ((int)(((byte)(229)))), ((int)(((byte)(255)))));
+            this.BackColor = System.Drawing.Color.FromArgb(219, 229, 255);
             this.Controls.Add(this.pictureBox);
             this.Controls.Add(this.lblProductName);
             this.Controls.Add(this.lblHowToOpen);

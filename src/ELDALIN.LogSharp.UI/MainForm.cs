@@ -261,9 +261,10 @@ namespace ELDALIN.LogSharp.UI
                     var info = new FileInfo(filePath);
                     if (info.Exists)
                     {
-                        var s = new FileStream(filePath, FileMode.Open);
-                        uiPanelManager1.LoadLayoutFile(s);
-                        s.Close();
+                        using (var s = new FileStream(filePath, FileMode.Open))
+                        {
+                            uiPanelManager1.LoadLayoutFile(s);
+                        }
                     }
                 }
                 else
@@ -285,9 +286,10 @@ namespace ELDALIN.LogSharp.UI
             var defaultInfo = new FileInfo(defaultPath);
             if (defaultInfo.Exists)
             {
-                var s = new FileStream(defaultPath, FileMode.Open);
-                uiPanelManager1.LoadLayoutFile(s);
-                s.Close();
+                using (var s = new FileStream(defaultPath, FileMode.Open))
+                {
+                    uiPanelManager1.LoadLayoutFile(s);
+                }
             }
         }
 
@@ -302,9 +304,10 @@ namespace ELDALIN.LogSharp.UI
                     FileStream f = File.Create(fullPath);
                     f.Close();
                 }
-                var s = new FileStream(fullPath, FileMode.Open);
-                uiPanelManager1.SaveLayoutFile(s);
-                s.Close();
+                using (var s = new FileStream(fullPath, FileMode.Create))
+                {
+                    uiPanelManager1.SaveLayoutFile(s);
+                }
             }
             catch (Exception exception)
             {

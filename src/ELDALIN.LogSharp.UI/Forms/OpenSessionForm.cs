@@ -100,7 +100,9 @@ namespace ELDALIN.LogSharp.UI.Forms {
 			}
 
 			CustomListItemEx itemToSelectAfterDeletion = GetItemToSelectAfterDeletion(appCustomListBox, lastDeletedIndex);
+			CustomListItemEx categoryItem = categoriesCustomListBox.SelectedItem;
 			loadAllData();
+			categoriesCustomListBox.SelectedItem = categoryItem;
 			if (itemToSelectAfterDeletion != null) {
 				appCustomListBox.SelectedItem = itemToSelectAfterDeletion;
 				}

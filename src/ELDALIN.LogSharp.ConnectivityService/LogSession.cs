@@ -137,6 +137,7 @@ namespace ELDALIN.LogSharp.Services
 			if (!IsLoaded)
 				throw new InvalidOperationException("Session was not loaded");
 			mPageList = null;
+			mLoadedPages.Clear();
 		}
 		#endregion ILogSession implementation
 		#region internal stuff

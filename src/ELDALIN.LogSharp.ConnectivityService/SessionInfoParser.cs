@@ -27,8 +27,16 @@ namespace ELDALIN.LogSharp.Services
 						4096, FileOptions.SequentialScan);
 			mStreamReader = new StreamReader(stream);
 			/// Read this one-time data
-			readHeader(mStreamReader);
-			readPages(mStreamReader);
+			try
+			{
+				readHeader(mStreamReader);
+				readPages(mStreamReader);
+			}
+			catch
+			{
+				mStreamReader.Close();
+				throw;
+			}
 			/// If offline close it 
 			if (!pIsOnline)
 				mStreamReader.Close();

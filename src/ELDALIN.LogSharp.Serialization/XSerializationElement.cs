@@ -113,7 +113,7 @@ namespace ELDALIN.LogSharp.XSerializationService
 				{
 					throw new ApplicationException("Type specified in xml is not compatible with expected type: " + pType.FullName);
 				}
-				pType = lResolvedType;
+				pType = lResolvedType ?? pType;
 			}
 			if (pType == null && lXElement.Attribute("Null") == null)
 			{

@@ -17,7 +17,7 @@ namespace ELDALIN.LogSharp.Common
 
             string msg = string.Format(pMessage, pArgs);
 
-            throw new ArgumentNullException(msg);
+            throw new ArgumentNullException(null, msg);
         }
 
         public static bool IsFileLocked(string pFileName)
